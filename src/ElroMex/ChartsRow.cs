@@ -1,0 +1,46 @@
+namespace ElroMex
+{
+    public class ChartsRow
+    {
+        private string title;
+
+        public ChartsRow(string title)
+        {
+            this.title = title;
+        }
+
+        public ChartsRow()
+        {
+        }
+
+        /// <summary>
+        /// 检测两个obj是否相同
+        /// </summary>
+        public static bool operator ==(ChartsRow a, ChartsRow b)
+        {
+            if (a.Title == b.Title)
+            {
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 检测两个obj是否不同
+        /// </summary>
+        public static bool operator !=(ChartsRow a, ChartsRow b)
+        {
+            if (a.Title == b.Title)
+            {
+                return false;
+            }
+            return true;
+        }
+
+        public string Title
+        {
+            get { return title; }
+            set { title = value; }
+        }
+    }
+}

@@ -1,0 +1,120 @@
+namespace ElroMex
+{
+    public class ChartsValue
+    {
+        private ChartsRow row;
+        private ChartsColumn column;
+        private double value;
+
+        public ChartsValue()
+        {
+            row = new ChartsRow();
+            column = new ChartsColumn();
+        }
+
+        public ChartsValue(ChartsRow r, ChartsColumn c, double o)
+        {
+            this.row = new ChartsRow();
+            this.column = new ChartsColumn();
+
+            this.row = r;
+            this.column = c;
+            this.value = o;
+        }
+
+        public ChartsValue(ChartsColumn c, ChartsRow r,  double o)
+        {
+            this.row = new ChartsRow();
+            this.column = new ChartsColumn();
+
+            this.row = r;
+            this.column = c;
+            this.value = o;
+        }
+
+        /// <summary>
+        /// 探查cv是否存在
+        /// </summary>
+        private static bool objnull(ChartsValue c)
+        {
+            try
+            {
+                if (!ReferenceEquals(c, null))
+                {
+                    return true;
+                }
+            }
+            catch
+            {
+            }
+            return false;
+        }
+
+
+        /// <summary>
+        /// 检测两个obj是否相同
+        /// </summary>
+        public static bool operator ==(ChartsValue a, ChartsValue b)
+        {
+            if (objnull(a) && objnull(b) && a.Value == b.Value && a.Row == b.Row && a.Column == b.Column)
+            {
+                return true;
+            }
+            if (!objnull(a) && !objnull(b))
+            {
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 检测两个obj是否不同
+        /// </summary>
+        public static bool operator !=(ChartsValue a, ChartsValue b)
+        {
+            if (objnull(a) && objnull(b) && a.Value == b.Value && a.Row == b.Row && a.Column == b.Column)
+            {
+                return false;
+            }
+            if (!objnull(a) && !objnull(b))
+            {
+                return false;
+            }
+            return true;
+        }
+
+        public ChartsRow Row
+        {
+            get
+            {
+                return row;
+            }
+            set
+            {
+                this.row = value;
+            }
+        }
+        public ChartsColumn Column
+        {
+            get
+            {
+                return column;
+            }
+            set
+            {
+                this.column = value;
+            }
+        }
+        public double Value
+        {
+            get
+            {
+                return this.value;
+            }
+            set
+            {
+                this.value = value;
+            }
+        }
+    }
+}
