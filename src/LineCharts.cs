@@ -908,7 +908,7 @@ namespace ElroMex
                 for (int i = 0; i < tempChartsLists.Columns.Count; i++)
                 {
                     Point[] partPoint = new Point[tempChartsLists.Rows.Count];
-                    c = ListColors[i];
+                    c = ListColors[i % ListColors.Count];
                     p.Color = c;
                     brush.Color = c;
                     double average = 0;

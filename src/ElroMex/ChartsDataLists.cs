@@ -117,7 +117,7 @@ namespace ElroMex
             get
             {
                 AnewDataValue();
-                int index = columnsIndex * columns.Count + rowsIndex;
+                int index = columnsIndex * rows.Count + rowsIndex;
                 if (index >= 0 && index < values.Count)
                     return values[index];
                 return null;
