@@ -958,6 +958,15 @@ namespace ElroMex
             set { base.BackgroundImage = value; }
         }
 
+        /// <summary>
+        /// 句柄创建后把图片交给基类,只认基类图片的平台(如Mono)才会绘出背景图
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            base.BackgroundImage = BackgroundImage;
+        }
+
         #region Charts绘图数据
 
         /// <summary>
