@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using Xunit;
+
+namespace ElroMex.Tests
+{
+    public class ChartsDrawingTests
+    {
+        static readonly List<Color> Four = new List<Color> { Color.Red, Color.Green, Color.Blue, Color.Orange };
+
+        static void AssertPixel(Color expected, Bitmap img, int x, int y)
+        {
+            Assert.Equal(expected.ToArgb(), img.GetPixel(x, y).ToArgb());
+        }
+
+        // 饼图中心 (LeftWidth + Diameter / 2, TopHeight + Diameter / 2), 从正上方顺时针, 取角度 a 处半径 r 的点
+        static Point PiePoint(PieCharts pie, double a, double r)
+        {
+            int c = pie.Diameter / 2;
+            return new Point(pie.LeftWidth + c + (int)(Math.Sin(a * Math.PI / 180) * r), pie.TopHeight + c - (int)(Math.Cos(a * Math.PI / 180) * r));
+        }
+
+        [Fact]
+        public void PieSlicesFollowTheValuesClockwiseFromTheTop()
+        {
+            var pie = new PieCharts { OutTextStyle = ChartsBase.ShowInfoStyle.None, DataSource = new List<double> { 1, 1, 2 } };
+            pie.ListColors = new List<Color>(Four);
+            var img = pie.GetImage();
+            var p = PiePoint(pie, 45, 50);
+            AssertPixel(Color.Red, img, p.X, p.Y);
+            p = PiePoint(pie, 135, 50);
+            AssertPixel(Color.Green, img, p.X, p.Y);
+            p = PiePoint(pie, 300, 50);
+            AssertPixel(Color.Blue, img, p.X, p.Y);
+        }
+
+        [Fact]
+        public void DefaultColoursAreUsedWhenNoneAreSetAndReusedInTurn()
+        {
+            var pie = new PieCharts { OutTextStyle = ChartsBase.ShowInfoStyle.None, DataSource = new List<double> { 1, 1, 1, 1 } };
+            var img = pie.GetImage();
+            Assert.Equal(16, pie.ListColors.Count);
+            var p = PiePoint(pie, 45, 50);
+            AssertPixel(pie.ListColors[0], img, p.X, p.Y);
+
+            pie.ListColors = new List<Color> { Color.Red, Color.Green };
+            img = pie.GetImage();
+            p = PiePoint(pie, 225, 50);
+            AssertPixel(Color.Red, img, p.X, p.Y);
+            p = PiePoint(pie, 315, 50);
+            AssertPixel(Color.Green, img, p.X, p.Y);
+        }
+
+        [Fact]
+        public void LegendGoesRightOrBottom()
+        {
+            var pie = new PieCharts();
+            pie.ListColors = new List<Color>(Four);
+            // 右侧: X = LeftWidth + Diameter + MiddleWidth + CutlineLeft, Y = TopHeight + 2 * CutlineTop
+            AssertPixel(Color.Red, pie.GetImage(), 50 + pie.Diameter + 20 + 5 + 15, 50 + 5 + 5 + 5);
+            pie.CutlineValign = ChartsBase.LabelValign.Bottom;
+            // 底部: X = CutlineLeft, Y = TopHeight + Diameter + CutlineTop
+            var img = pie.GetImage();
+            AssertPixel(Color.Red, img, 5 + 15, 50 + pie.Diameter + 5 + 5);
+            // 第二个图例向右移过 "c0 52" 的宽度 (31) + CutlineWidth + 3 * CutlineRight
+            AssertPixel(Color.Green, img, 5 + 76 + 15, 50 + pie.Diameter + 5 + 5);
+
+            var line = new LineCharts { CutlineValign = ChartsBase.LabelValign.Bottom };
+            line.ListColors = new List<Color>(Four);
+            // 底部图例的结点: (CutlineLeft + CutlineWidth / 2, TopHeight + RHeight + CutlineTop + CutlineHeight + 字号 / 2)
+            AssertPixel(Color.Red, line.GetImage(), 5 + 15, 50 + 220 + 5 + 10 + 4);
+        }
+
+        // 条形图: 第 k 根条的左边 = LeftWidth + XInitGap + k * XGroupLength + ScaleLenght (组之间再隔一格),
+        // 顶部 = TopHeight + RHeight - 值 * YGroupLength / YGroupValue - YInitGap
+        [Fact]
+        public void BarHeightsFollowYGroupValueAndYGroupLength()
+        {
+            var bar = new BarCharts { IsPointInfo = false, YGroupValue = 10, YGroupLength = 15 };
+            bar.ListColors = new List<Color>(Four);
+            var img = bar.GetImage();
+            int top = 50 + 220 - 36 - 5;
+            AssertPixel(Color.Red, img, 70, top + 2);
+            AssertPixel(Color.White, img, 70, top - 2);
+            top = 50 + 220 - 20 - 5;
+            AssertPixel(Color.Green, img, 100, top + 2);
+            AssertPixel(Color.White, img, 100, top - 2);
+            // 第二组的第一根 (c1, r0 = 56), 与组内第一根同色
+            top = 50 + 220 - 84 - 5;
+            AssertPixel(Color.Red, img, 55 + 4 * 30 + 15, top + 2);
+        }
+
+        [Fact]
+        public void GroupStyleRowSwapsColumnsAndRows()
+        {
+            var bar = new BarCharts { IsPointInfo = false };
+            bar.ListColors = new List<Color>(Four);
+            // 按列: 第二根是 c0 r1 = 13; 按行: 第二根是 r0 c1 = 56
+            int y = 50 + 220 - 30 - 5;
+            AssertPixel(Color.White, bar.GetImage(), 100, y);
+            bar.GroupStyle = ChartsBase.GroupStyles.Row;
+            AssertPixel(Color.Green, bar.GetImage(), 100, y);
+
+            var line = new LineCharts { IsPointInfo = false, AllAvgLineStyle = ChartsBase.LineStyle.None };
+            line.ListColors = new List<Color>(Four);
+            // 折线结点: x = LeftWidth + XInitGap + 行序号 * XGroupLength, y = TopHeight + RHeight - 值 * 2 - YInitGap
+            var img = line.GetImage();
+            AssertPixel(Color.Red, img, 55, 265 - 52 * 2);
+            AssertPixel(Color.Green, img, 55 + 40, 265 - 20 * 2);
+            line.GroupStyle = ChartsBase.GroupStyles.Row;
+            img = line.GetImage();
+            AssertPixel(Color.Red, img, 55 + 40, 265 - 15 * 2);
+            AssertPixel(Color.Green, img, 55, 265 - 68 * 2);
+        }
+
+        [Fact]
+        public void LineWithMoreSeriesThanColoursReusesThemInTurn()
+        {
+            var line = new LineCharts { IsPointInfo = false, AllAvgLineStyle = ChartsBase.LineStyle.None };
+            line.ListColors = new List<Color> { Color.Red };
+            var img = line.GetImage();
+            AssertPixel(Color.Red, img, 55, 265 - 52 * 2);
+            AssertPixel(Color.Red, img, 55, 265 - 15 * 2);
+        }
+
+        [Fact]
+        public void SaveImageWritesAPngOfTheControlsSize()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            try
+            {
+                var bar = new BarCharts();
+                bar.SaveImage(path);
+                using (var saved = new Bitmap(path))
+                {
+                    Assert.Equal(ImageFormat.Png.Guid, saved.RawFormat.Guid);
+                    Assert.Equal(bar.Size, saved.Size);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
