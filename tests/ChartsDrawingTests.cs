@@ -16,11 +16,11 @@ namespace ElroMex.Tests
             Assert.Equal(expected.ToArgb(), img.GetPixel(x, y).ToArgb());
         }
 
-        // 饼图中心 (LeftWidth + Diameter / 2, TopHeight + Diameter / 2), 从正上方顺时针, 取角度 a 处半径 r 的点
-        static Point PiePoint(PieCharts pie, double a, double r)
+        // 饼图中心 (LeftWidth + Diameter / 2, TopHeight + Diameter / 2), 从正上方顺时针, 角度 a 处半径 50 的点
+        static void AssertPiePixel(Color expected, Bitmap img, PieCharts pie, double a)
         {
             int c = pie.Diameter / 2;
-            return new Point(pie.LeftWidth + c + (int)(Math.Sin(a * Math.PI / 180) * r), pie.TopHeight + c - (int)(Math.Cos(a * Math.PI / 180) * r));
+            AssertPixel(expected, img, pie.LeftWidth + c + (int)(Math.Sin(a * Math.PI / 180) * 50), pie.TopHeight + c - (int)(Math.Cos(a * Math.PI / 180) * 50));
         }
 
         [Fact]
@@ -29,12 +29,9 @@ namespace ElroMex.Tests
             var pie = new PieCharts { OutTextStyle = ChartsBase.ShowInfoStyle.None, DataSource = new List<double> { 1, 1, 2 } };
             pie.ListColors = new List<Color>(Four);
             var img = pie.GetImage();
-            var p = PiePoint(pie, 45, 50);
-            AssertPixel(Color.Red, img, p.X, p.Y);
-            p = PiePoint(pie, 135, 50);
-            AssertPixel(Color.Green, img, p.X, p.Y);
-            p = PiePoint(pie, 300, 50);
-            AssertPixel(Color.Blue, img, p.X, p.Y);
+            AssertPiePixel(Color.Red, img, pie, 45);
+            AssertPiePixel(Color.Green, img, pie, 135);
+            AssertPiePixel(Color.Blue, img, pie, 300);
         }
 
         [Fact]
@@ -43,15 +40,12 @@ namespace ElroMex.Tests
             var pie = new PieCharts { OutTextStyle = ChartsBase.ShowInfoStyle.None, DataSource = new List<double> { 1, 1, 1, 1 } };
             var img = pie.GetImage();
             Assert.Equal(16, pie.ListColors.Count);
-            var p = PiePoint(pie, 45, 50);
-            AssertPixel(pie.ListColors[0], img, p.X, p.Y);
+            AssertPiePixel(pie.ListColors[0], img, pie, 45);
 
             pie.ListColors = new List<Color> { Color.Red, Color.Green };
             img = pie.GetImage();
-            p = PiePoint(pie, 225, 50);
-            AssertPixel(Color.Red, img, p.X, p.Y);
-            p = PiePoint(pie, 315, 50);
-            AssertPixel(Color.Green, img, p.X, p.Y);
+            AssertPiePixel(Color.Red, img, pie, 225);
+            AssertPiePixel(Color.Green, img, pie, 315);
         }
 
         [Fact]
