@@ -114,5 +114,33 @@ namespace ElroMex.Tests
             d.Columns = new[] { new ChartsColumn("c2") }.ToList();
             Assert.True(d.Add(V("c2", "r0", 1)));
         }
+
+        [Fact]
+        public void RemovingAColumnDropsAllItsValuesTheFirstOneToo()
+        {
+            // 按行加入, 第一个数值就在被删的列里
+            foreach (var last in new[] { "B", "A" })
+            {
+                var d = new ChartsDataLists();
+                d.Add(V("A", "r1", 1), true);
+                d.Add(V("B", "r1", 2), true);
+                d.Add(V(last, "r2", 3), true);
+                d.Columns.RemoveAt(0);
+                Assert.Equal("B", d[0].Column.Title);
+                Assert.Equal(last == "B" ? 2 : 1, d.ValuesCount);
+            }
+        }
+
+        [Fact]
+        public void RowsAndColumnsCompareWithNullByReference()
+        {
+            ChartsRow none = null;
+            Assert.False(new ChartsRow("r") == null);
+            Assert.True(new ChartsRow("r") != null);
+            Assert.True(none == null);
+            Assert.False(new ChartsColumn("c") == null);
+            Assert.True(new ChartsColumn("c") != null);
+            Assert.True(new ChartsValue { Row = null } == new ChartsValue { Row = null });
+        }
     }
 }

@@ -18,6 +18,10 @@ namespace ElroMex
         /// </summary>
         public static bool operator ==(ChartsColumn a, ChartsColumn b)
         {
+            if (ReferenceEquals(a, null) || ReferenceEquals(b, null))
+            {
+                return ReferenceEquals(a, b);
+            }
             if (a.Title == b.Title)
             {
                 return true;
@@ -30,6 +34,10 @@ namespace ElroMex
         /// </summary>
         public static bool operator !=(ChartsColumn a, ChartsColumn b)
         {
+            if (ReferenceEquals(a, null) || ReferenceEquals(b, null))
+            {
+                return !ReferenceEquals(a, b);
+            }
             if (a.Title == b.Title)
             {
                 return false;

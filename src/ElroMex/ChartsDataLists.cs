@@ -514,12 +514,12 @@ namespace ElroMex
         {
             for (int i = 0; i < values.Count; i++)
             {
-                if (i > 0 && !IsColumnsEqual(values[i].Column))
+                if (!IsColumnsEqual(values[i].Column))
                 {
                     RemoveValueByColumn(values[i].Column);
                     i--;
                 }
-                if (i > 0 && !IsRowsEqual(values[i].Row))
+                else if (!IsRowsEqual(values[i].Row))
                 {
                     RemoveValueByRow(values[i].Row);
                     i--;
