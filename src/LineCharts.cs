@@ -813,14 +813,14 @@ namespace ElroMex
 
                         if (this.IsPointInfo)
                         {
-                            g.DrawString(Math.Round(yPos, 2).ToString(), this.InfoTextFont, new SolidBrush(this.InfoTextColor), possXPoint[j, i], format1);
+                            g.DrawString(Math.Round(yPos + this.YMinValue, 2).ToString(), this.InfoTextFont, new SolidBrush(this.InfoTextColor), possXPoint[j, i], format1);
                         }
                         avgValue += (yPos + this.YMinValue);
                     }
                     #endregion
 
                     #region 计算线条平均值
-                    double allYPos = avgValue / tempChartsLists.Columns.Count;
+                    double allYPos = avgValue / tempChartsLists.Columns.Count - this.YMinValue;
                     int allAlignYPos = (int)(this.TopHeight + this.RHeight - (this.YGroupLength * allYPos / (YGroupValue / YGroupLength)) / this.YGroupLength - YInitGap);
                     pointf[i] = new Point(xpos, allAlignYPos);
                     #endregion
@@ -937,7 +937,7 @@ namespace ElroMex
                     if (avgIsLine)
                     {
                         double allAvg = average / tempChartsLists.Rows.Count;
-                        int allAvgAlignYPos = (int)(this.TopHeight + this.RHeight - this.YGroupLength * allAvg / (this.YGroupValue / this.YGroupLength) / this.YGroupLength - YInitGap);
+                        int allAvgAlignYPos = (int)(this.TopHeight + this.RHeight - this.YGroupLength * (allAvg - this.YMinValue) / (this.YGroupValue / this.YGroupLength) / this.YGroupLength - YInitGap);
                         g.DrawLine(avgPen, less.X, allAvgAlignYPos, less3.X, allAvgAlignYPos);
                         StringFormat tformat = new StringFormat();
                         tformat.LineAlignment = StringAlignment.Center;

@@ -16,6 +16,14 @@ namespace ElroMex.Tests
             Assert.Equal(expected.ToArgb(), img.GetPixel(x, y).ToArgb());
         }
 
+        // a 中的区域与 b 中下移 dy 的同样区域逐点相同
+        static void AssertSameArea(Bitmap a, Bitmap b, Rectangle area, int dy)
+        {
+            for (int x = area.Left; x < area.Right; x++)
+                for (int y = area.Top; y < area.Bottom; y++)
+                    AssertPixel(a.GetPixel(x, y), b, x, y + dy);
+        }
+
         // 饼图中心 (LeftWidth + Diameter / 2, TopHeight + Diameter / 2), 从正上方顺时针, 角度 a 处半径 50 的点
         static void AssertPiePixel(Color expected, Bitmap img, PieCharts pie, double a)
         {
@@ -118,6 +126,36 @@ namespace ElroMex.Tests
             var img = line.GetImage();
             AssertPixel(Color.Red, img, 55, 265 - 52 * 2);
             AssertPixel(Color.Red, img, 55, 265 - 15 * 2);
+        }
+
+        [Fact]
+        public void LineAveragesAreDrawnAboveYMinValue()
+        {
+            var d = new ChartsDataLists();
+            d.Add(new ChartsValue(new ChartsColumn("c0"), new ChartsRow("r0"), 30), true);
+            d.Add(new ChartsValue(new ChartsColumn("c0"), new ChartsRow("r1"), 46), true);
+            d.Add(new ChartsValue(new ChartsColumn("c1"), new ChartsRow("r0"), 60), true);
+            d.Add(new ChartsValue(new ChartsColumn("c1"), new ChartsRow("r1"), 80), true);
+            var line = new LineCharts { IsPointInfo = false, YMinValue = 20, AvgLineStyle = ChartsBase.LineStyle.SolidLine, DataSource = d };
+            line.ListColors = new List<Color>(Four);
+            // y = TopHeight + RHeight - (值 - YMinValue) * 2 - YInitGap
+            var img = line.GetImage();
+            // c0 的平均值 38
+            AssertPixel(Color.Red, img, 150, 265 - 18 * 2);
+            // r0 的总平均值 45, 结点为黑色
+            AssertPixel(Color.Black, img, 55, 265 - 25 * 2);
+        }
+
+        [Fact]
+        public void PointInfoShowsTheValuesWhateverYMinValue()
+        {
+            // YMinValue 抬高 YGroupValue (10), 图表区里的一切下移 YGroupLength (20), 数值文字不变
+            var line = new LineCharts { AllAvgLineStyle = ChartsBase.LineStyle.None };
+            var shiftedLine = new LineCharts { AllAvgLineStyle = ChartsBase.LineStyle.None, YMinValue = 10 };
+            AssertSameArea(line.GetImage(), shiftedLine.GetImage(), new Rectangle(40, 265 - 52 * 2 - 16, 30, 16), 20);
+            var bar = new BarCharts();
+            var shiftedBar = new BarCharts { YMinValue = 10 };
+            AssertSameArea(bar.GetImage(), shiftedBar.GetImage(), new Rectangle(45, 265 - 24 * 2 - 16, 30, 16), 20);
         }
 
         [Fact]

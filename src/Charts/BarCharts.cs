@@ -725,7 +725,7 @@ namespace ElroMex
                             var sdFormat = new StringFormat();
                             sdFormat.LineAlignment = StringAlignment.Far;
                             sdFormat.Alignment = StringAlignment.Far;
-                            g.DrawString(Math.Round(data, 2).ToString(), this.InfoTextFont, new SolidBrush(this.InfoTextColor), (float)(rectangle.X + this.XGroupLength / 2), rectangle.Y, sdFormat);
+                            g.DrawString(Math.Round(data + this.yMinValue, 2).ToString(), this.InfoTextFont, new SolidBrush(this.InfoTextColor), (float)(rectangle.X + this.XGroupLength / 2), rectangle.Y, sdFormat);
                         }
 
                         //绘制示例图
