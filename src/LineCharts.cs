@@ -1122,7 +1122,8 @@ namespace ElroMex
                     System.Reflection.PropertyInfo p = pros[i];
                     if (p.CanWrite && p.CanRead)
                     {
-                        if (p.Name != "DataSource" && p.Name != "ID")
+                        //只复制图表自己的属性, 不带走父控件、位置、名称和 Control 的尺寸
+                        if (p.Name != "DataSource" && p.Name != "ID" && typeof(ChartsBase).IsAssignableFrom(p.DeclaringType))
                         {
                             object va = type2.GetProperty(p.Name).GetValue(test, null);
                             p.SetValue(model, va, null);

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Windows.Forms;
 using Xunit;
 
 namespace ElroMex.Tests
@@ -12,6 +13,11 @@ namespace ElroMex.Tests
         }
 
         class TemplatedLine : LineCharts
+        {
+            public void Apply() { SetTemplates(); }
+        }
+
+        class TemplatedBar : BarCharts
         {
             public void Apply() { SetTemplates(); }
         }
@@ -44,6 +50,36 @@ namespace ElroMex.Tests
             line.Apply();
             Assert.Equal(-4, line.NodeSize);
             Assert.Equal("月", line.XUnit);
+        }
+
+        [Fact]
+        public void SetTemplatesLeavesTheControlOnItsParentWhereItIs()
+        {
+            LineCharts.TemplateLineCharts["位置"] = new LineCharts { XUnit = "月" };
+            BarCharts.TemplateBarCharts["位置"] = new BarCharts { Title = "条" };
+            PieCharts.TemplatePieCharts["位置"] = new PieCharts { Unit = "元" };
+            var line = new TemplatedLine { TemplateName = "位置" };
+            var bar = new TemplatedBar { TemplateName = "位置" };
+            var pie = new TemplatedPie { TemplateName = "位置" };
+            var parent = new Control();
+            foreach (var chart in new ChartsBase[] { line, bar, pie })
+            {
+                chart.Name = "图" + parent.Controls.Count;
+                chart.Location = new Point(30, 40);
+                parent.Controls.Add(chart);
+            }
+            line.Apply();
+            bar.Apply();
+            pie.Apply();
+            Assert.Equal("月", line.XUnit);
+            Assert.Equal("条", bar.Title);
+            Assert.Equal("元", pie.Unit);
+            for (int i = 0; i < 3; i++)
+            {
+                Assert.Same(parent, parent.Controls[i].Parent);
+                Assert.Equal("图" + i, parent.Controls[i].Name);
+                Assert.Equal(new Point(30, 40), parent.Controls[i].Location);
+            }
         }
 
         [Fact]

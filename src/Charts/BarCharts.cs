@@ -385,7 +385,8 @@ namespace ElroMex
                     PropertyInfo pi = pps[i];
                     if (pi.CanWrite && pi.CanRead)
                     {
-                        if (pi.Name != "DataSource" && pi.Name != "ID")
+                        //只复制图表自己的属性, 不带走父控件、位置、名称和 Control 的尺寸
+                        if (pi.Name != "DataSource" && pi.Name != "ID" && typeof(ChartsBase).IsAssignableFrom(pi.DeclaringType))
                         {
                             object obj = thatType.GetProperty(pi.Name).GetValue(thatBarCharts, null);
                             pi.SetValue(templateCharts, obj, null);

@@ -620,7 +620,8 @@ namespace ElroMex
                     System.Reflection.PropertyInfo pi = propertis[i];
                     if (pi.CanWrite && pi.CanRead)
                     {
-                        if (pi.Name != "DataSource" && pi.Name != "ID")
+                        //只复制图表自己的属性, 不带走父控件、位置、名称和 Control 的尺寸
+                        if (pi.Name != "DataSource" && pi.Name != "ID" && typeof(ChartsBase).IsAssignableFrom(pi.DeclaringType))
                         {
                             object obj = type2.GetProperty(pi.Name).GetValue(p_template, null);
                             pi.SetValue(pcemplate, obj, null);
