@@ -815,12 +815,12 @@ namespace ElroMex
                         {
                             g.DrawString(Math.Round(yPos + this.YMinValue, 2).ToString(), this.InfoTextFont, new SolidBrush(this.InfoTextColor), possXPoint[j, i], format1);
                         }
-                        avgValue += (yPos + this.YMinValue);
+                        avgValue += yPos;
                     }
                     #endregion
 
                     #region 计算线条平均值
-                    double allYPos = avgValue / tempChartsLists.Columns.Count - this.YMinValue;
+                    double allYPos = avgValue / tempChartsLists.Columns.Count;
                     int allAlignYPos = (int)(this.TopHeight + this.RHeight - (this.YGroupLength * allYPos / (YGroupValue / YGroupLength)) / this.YGroupLength - YInitGap);
                     pointf[i] = new Point(xpos, allAlignYPos);
                     #endregion
