@@ -61,12 +61,13 @@ namespace ElroMex.Tests
             var line = new TemplatedLine { TemplateName = "位置" };
             var bar = new TemplatedBar { TemplateName = "位置" };
             var pie = new TemplatedPie { TemplateName = "位置" };
+            var charts = new ChartsBase[] { line, bar, pie };
             var parent = new Control();
-            foreach (var chart in new ChartsBase[] { line, bar, pie })
+            for (int i = 0; i < charts.Length; i++)
             {
-                chart.Name = "图" + parent.Controls.Count;
-                chart.Location = new Point(30, 40);
-                parent.Controls.Add(chart);
+                charts[i].Name = "图" + i;
+                charts[i].Location = new Point(30, 40);
+                parent.Controls.Add(charts[i]);
             }
             line.Apply();
             bar.Apply();
@@ -74,11 +75,11 @@ namespace ElroMex.Tests
             Assert.Equal("月", line.XUnit);
             Assert.Equal("条", bar.Title);
             Assert.Equal("元", pie.Unit);
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < charts.Length; i++)
             {
-                Assert.Same(parent, parent.Controls[i].Parent);
-                Assert.Equal("图" + i, parent.Controls[i].Name);
-                Assert.Equal(new Point(30, 40), parent.Controls[i].Location);
+                Assert.Same(parent, charts[i].Parent);
+                Assert.Equal("图" + i, charts[i].Name);
+                Assert.Equal(new Point(30, 40), charts[i].Location);
             }
         }
 
