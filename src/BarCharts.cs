@@ -326,19 +326,19 @@ namespace ElroMex
         [Category("示例图设计"), Browsable(true), DefaultValue(typeof(LineStyle), "SolidLine"), Description("示例图边框样式(只针对饼形图和条形图),默认细边框")]
         public LineStyle CutlineBorder
         {
-            set { this.typicalDrawingBorder = value; }
-            get { return typicalDrawingBorder; }
+            set { this.cutlineBorder = value; }
+            get { return cutlineBorder; }
         }
-        private LineStyle typicalDrawingBorder;
+        private LineStyle cutlineBorder;
 
         //分割线颜色
         [Category("示例图设计"), Browsable(true), DefaultValue(typeof(Color), "Black"), Description("示例图边框颜色(只针对饼形图和条形图),默认黑色")]
         public Color CutlineBorderColor
         {
-            set { this.typicalDrawingBorderColor = value; }
-            get { return typicalDrawingBorderColor; }
+            set { this.cutlineBorderColor = value; }
+            get { return cutlineBorderColor; }
         }
-        private Color typicalDrawingBorderColor;
+        private Color cutlineBorderColor;
 
         [Category("整体设计"), Browsable(true), DefaultValue(true), Description("获取实际宽度")]
         public int Width
@@ -375,8 +375,7 @@ namespace ElroMex
         {
             if (!string.IsNullOrEmpty(TemplateName) && TemplateBarCharts.ContainsKey(TemplateName))
             {
-                BarCharts templateCharts = this;
-                Type thisType = templateCharts.GetType();
+                Type thisType = this.GetType();
                 BarCharts thatBarCharts = TemplateBarCharts[TemplateName];
                 Type thatType = thatBarCharts.GetType();
                 PropertyInfo[] pps = thisType.GetProperties();
@@ -389,7 +388,7 @@ namespace ElroMex
                         if (pi.Name != "DataSource" && pi.Name != "ID" && typeof(ChartsBase).IsAssignableFrom(pi.DeclaringType))
                         {
                             object obj = thatType.GetProperty(pi.Name).GetValue(thatBarCharts, null);
-                            pi.SetValue(templateCharts, obj, null);
+                            pi.SetValue(this, obj, null);
                         }
                     }
                 }
@@ -551,14 +550,11 @@ namespace ElroMex
                 if (this.BackGroundColor != Color.Transparent) g.Clear(this.BackGroundColor);
 
                 Pen p_Border = new Pen(BorderColor);
-                bool Convert_Brone_Stroke_p_LineStyle = GetPenStyle(p_Border, BorderStyle);
-                if (Convert_Brone_Stroke_p_LineStyle)
+                bool b_Border = GetPenStyle(p_Border, BorderStyle);
+                if (b_Border)
                     g.DrawRectangle(p_Border, 0, 0, Width, Height);
 
                 this.DrawTitle(g, Width);
-
-                //获取图表边界
-                Rectangle chartsRectangle = new Rectangle(this.LeftWidth, this.TopHeight, this.Width, this.Height);
 
                 PointF zeroPointF = new PointF(this.LeftWidth, this.TopHeight + this.RHeight);
                 PointF heightPointF = new PointF(this.LeftWidth, this.TopHeight);
@@ -569,17 +565,17 @@ namespace ElroMex
                     g.FillRectangle(new SolidBrush(this.ChartsBackColor), zeroPointF.X, heightPointF.Y, this.RWidth, this.RHeight);
 
                 //设置边界线条样式
-                Pen p_ChartsBorderColor = new Pen(this.ChartsBorderColor);
+                Pen p_ChartsBorder = new Pen(this.ChartsBorderColor);
                 try
                 {
-                    bool Convert_Broken_Stroke_DashPattern_p_ChartsBorderStyle = GetPenStyle(p_ChartsBorderColor, this.ChartsBorderStyle);
-                    if (Convert_Broken_Stroke_DashPattern_p_ChartsBorderStyle)
+                    bool b_ChartsBorder = GetPenStyle(p_ChartsBorder, this.ChartsBorderStyle);
+                    if (b_ChartsBorder)
                     {
-                        g.DrawLine(p_ChartsBorderColor, heightPointF, zeroPointF);
-                        g.DrawLine(p_ChartsBorderColor, zeroPointF, widthPointF);
+                        g.DrawLine(p_ChartsBorder, heightPointF, zeroPointF);
+                        g.DrawLine(p_ChartsBorder, zeroPointF, widthPointF);
                     }
                 }
-                finally { if (p_ChartsBorderColor != null) ((IDisposable)p_ChartsBorderColor).Dispose(); }
+                finally { if (p_ChartsBorder != null) p_ChartsBorder.Dispose(); }
 
                 ChartsDataLists thatDataLists = new ChartsDataLists();
                 //按行分组
@@ -658,8 +654,8 @@ namespace ElroMex
                 //定义切割线的初始化参数
                 int tx = 0, ty = 0, w = 0, h = 0;
                 //绘制示例图线条
-                Pen typicalDrawingLline = new Pen(Color.Black);
-                bool cutLine = this.GetPenStyle(typicalDrawingLline, this.CutlineBorder);
+                Pen p_Cutline = new Pen(Color.Black);
+                bool cutLine = this.GetPenStyle(p_Cutline, this.CutlineBorder);
                 foreach (var cha in thatDataLists.Columns)
                 {
                     //绘制分组刻度
@@ -761,22 +757,22 @@ namespace ElroMex
                             {
                                 if (isLevel)
                                 {
-                                    int cWidth = x_Index * (this.CutlineHeight + this.CutlineGap) + ty;
+                                    int heightPos = x_Index * (this.CutlineHeight + this.CutlineGap) + ty;
                                     string title = thatDataLists.Rows[x_Index].Title;
-                                    rectangle = new Rectangle(tx, cWidth, this.CutlineWidth, this.CutlineHeight);
+                                    rectangle = new Rectangle(tx, heightPos, this.CutlineWidth, this.CutlineHeight);
                                     g.FillRectangle(br_vTexter, rectangle);
                                     if (cutLine)
-                                        g.DrawRectangle(typicalDrawingLline, rectangle);
+                                        g.DrawRectangle(p_Cutline, rectangle);
 
                                     w = this.CutlineWidth;
-                                    h = cWidth - ty + this.CutlineHeight + 15;
+                                    h = heightPos - ty + this.CutlineHeight + 15;
 
                                     int max1 = this.GetCharacterWidth(title, this.CutlineInfoTextFont.Size) + this.CutlineRight + this.CutlineWidth;
                                     if (max1 > w)
                                         w = max1 + 25;
 
                                     br_vTexter.Color = this.CutlineInfoTextColor;
-                                    g.DrawString(title, this.CutlineInfoTextFont, br_vTexter, (float)(tx + this.CutlineRight + this.CutlineWidth), (float)(cWidth));
+                                    g.DrawString(title, this.CutlineInfoTextFont, br_vTexter, tx + this.CutlineRight + this.CutlineWidth, heightPos);
                                 }
                                 else
                                 {
@@ -784,12 +780,12 @@ namespace ElroMex
                                     rectangle = new Rectangle(tx + x_Title_Index, ty, this.CutlineWidth, this.CutlineHeight);
                                     g.FillRectangle(br_vTexter, rectangle);
                                     if (cutLine)
-                                        g.DrawRectangle(typicalDrawingLline, rectangle);
+                                        g.DrawRectangle(p_Cutline, rectangle);
 
                                     br_vTexter.Color = this.CutlineInfoTextColor;
 
                                     string title = thatDataLists.Rows[x_Index].Title;
-                                    g.DrawString(title, this.CutlineInfoTextFont, br_vTexter, (float)(nPoint + this.CutlineRight + this.CutlineWidth), (float)(ty));
+                                    g.DrawString(title, this.CutlineInfoTextFont, br_vTexter, nPoint + this.CutlineRight + this.CutlineWidth, ty);
 
                                     x_Title_Index += this.GetCharacterWidth(title, this.CutlineInfoTextFont.Size) + this.CutlineWidth + this.CutlineRight * 3;
 
@@ -855,7 +851,7 @@ namespace ElroMex
                     g.DrawString(this.YUnit, this.InfoTextFont, new SolidBrush(this.InfoTextColor), heightPointF, sdFormat);
                 }
             }
-            finally { if (g != null) ((IDisposable)g).Dispose(); }
+            finally { if (g != null) g.Dispose(); }
         }
 
         public override void ReinstallSize()
