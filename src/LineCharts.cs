@@ -692,22 +692,20 @@ namespace ElroMex
                 #endregion
                 #region 设置图表区
 
-                Rectangle rect = new Rectangle(LeftWidth, TopHeight, this.RWidth, this.RHeight);
-
-                PointF less = new PointF(LeftWidth, TopHeight + RHeight);
-                PointF less0 = new PointF(LeftWidth, TopHeight);
-                PointF less3 = new PointF(LeftWidth + RWidth, TopHeight + RHeight);
+                PointF zeroPointF = new PointF(LeftWidth, TopHeight + RHeight);
+                PointF heightPointF = new PointF(LeftWidth, TopHeight);
+                PointF widthPointF = new PointF(LeftWidth + RWidth, TopHeight + RHeight);
 
                 if(this.ChartsBackColor!=Color.Transparent)
-                    g.FillRectangle(new SolidBrush(this.ChartsBackColor), less.X, less0.Y, this.RWidth, this.RHeight);
+                    g.FillRectangle(new SolidBrush(this.ChartsBackColor), zeroPointF.X, heightPointF.Y, this.RWidth, this.RHeight);
                 using (Pen p2 = new Pen(this.ChartsBorderColor))
                 {
                     bool isSucceed = GetPenStyle(p2, this.ChartsBorderStyle);
                     if (isSucceed)
                     {
 
-                        g.DrawLine(p2, less0, less); ;
-                        g.DrawLine(p2, less, less3);
+                        g.DrawLine(p2, heightPointF, zeroPointF);
+                        g.DrawLine(p2, zeroPointF, widthPointF);
                     }
                 }
                 #endregion
@@ -751,16 +749,16 @@ namespace ElroMex
                     //绘制y轴刻度文字及每组y轴线条
                     if (isYLine)
                     {
-                        g.DrawLine(p, less.X, less.Y - YInitGap - i * (float)YGroupLength, less3.X, less3.Y - YInitGap - i * (float)YGroupLength);
+                        g.DrawLine(p, zeroPointF.X, zeroPointF.Y - YInitGap - i * (float)YGroupLength, widthPointF.X, widthPointF.Y - YInitGap - i * (float)YGroupLength);
                     }
                     if (this.IsScale)
                     {
-                        g.DrawLine(new Pen(Color.Black), less.X, less.Y - YInitGap - i * (float)YGroupLength, less.X + 5, less.Y - YInitGap - i * (float)YGroupLength);
+                        g.DrawLine(new Pen(Color.Black), zeroPointF.X, zeroPointF.Y - YInitGap - i * (float)YGroupLength, zeroPointF.X + 5, zeroPointF.Y - YInitGap - i * (float)YGroupLength);
                     }
                     if (this.IsYText)
                         if (i % YTextSeparateCount == 0)
                         {
-                            g.DrawString((this.YMinValue + i * YGroupValue).ToString(), this.InfoTextFont, brush, less.X - fontSize / 2, less3.Y - YInitGap - i * (float)YGroupLength, format);
+                            g.DrawString((this.YMinValue + i * YGroupValue).ToString(), this.InfoTextFont, brush, zeroPointF.X - fontSize / 2, widthPointF.Y - YInitGap - i * (float)YGroupLength, format);
                         }
                 }
                 #endregion
@@ -779,15 +777,15 @@ namespace ElroMex
                 format1.Alignment = StringAlignment.Center;
                 for (int i = 0; i < tempChartsLists.Rows.Count; i++)
                 {
-                    int xpos = (int)(less0.X + XInitGap + i * XGroupLength);
+                    int xpos = (int)(heightPointF.X + XInitGap + i * XGroupLength);
                     if (isXLine)
                     {
                         p.Color = XLineColor;
-                        g.DrawLine(p, xpos, less0.Y, xpos, less.Y);
+                        g.DrawLine(p, xpos, heightPointF.Y, xpos, zeroPointF.Y);
                     }
                     if (IsScale)
                     {
-                        g.DrawLine(new Pen(Color.Black), xpos, less.Y, xpos, less.Y - 5);
+                        g.DrawLine(new Pen(Color.Black), xpos, zeroPointF.Y, xpos, zeroPointF.Y - 5);
                     }
                     if (this.XTextStyle == TextShowStyle.Vertical)
                     {
@@ -798,7 +796,7 @@ namespace ElroMex
                     if (this.IsXText)
                         if (i % XTextSeparateCount == 0)
                         {
-                            g.DrawString(tempChartsLists.Rows[i].Title, this.InfoTextFont, brush, xpos, less.Y + fontSize / 2, format);
+                            g.DrawString(tempChartsLists.Rows[i].Title, this.InfoTextFont, brush, xpos, zeroPointF.Y + fontSize / 2, format);
                         }
 
                     double avgValue = 0;
@@ -938,11 +936,11 @@ namespace ElroMex
                     {
                         double allAvg = average / tempChartsLists.Rows.Count;
                         int allAvgAlignYPos = (int)(this.TopHeight + this.RHeight - this.YGroupLength * (allAvg - this.YMinValue) / (this.YGroupValue / this.YGroupLength) / this.YGroupLength - YInitGap);
-                        g.DrawLine(avgPen, less.X, allAvgAlignYPos, less3.X, allAvgAlignYPos);
+                        g.DrawLine(avgPen, zeroPointF.X, allAvgAlignYPos, widthPointF.X, allAvgAlignYPos);
                         StringFormat tformat = new StringFormat();
                         tformat.LineAlignment = StringAlignment.Center;
                         tformat.Alignment = StringAlignment.Far;
-                        g.DrawString(Math.Round(allAvg, 2).ToString(), this.InfoTextFont, new SolidBrush(avgPen.Color), less.X, allAvgAlignYPos, tformat);
+                        g.DrawString(Math.Round(allAvg, 2).ToString(), this.InfoTextFont, new SolidBrush(avgPen.Color), zeroPointF.X, allAvgAlignYPos, tformat);
                     }
                     #endregion
 
@@ -1063,20 +1061,20 @@ namespace ElroMex
                 if (this.XUnit != String.Empty && !String.IsNullOrEmpty(this.XUnit) && this.XUnit.Trim() != "")
                 {
 
-                    StringFormat dateStringFormat = new StringFormat();
-                    less3.Y = less3.Y + fontSize / 2;
-                    dateStringFormat.LineAlignment = StringAlignment.Near;
-                    dateStringFormat.Alignment = StringAlignment.Far;
-                    g.DrawString(this.XUnit, this.InfoTextFont, new SolidBrush(this.InfoTextColor), less3, dateStringFormat);
+                    StringFormat unitFormat = new StringFormat();
+                    widthPointF.Y = widthPointF.Y + fontSize / 2;
+                    unitFormat.LineAlignment = StringAlignment.Near;
+                    unitFormat.Alignment = StringAlignment.Far;
+                    g.DrawString(this.XUnit, this.InfoTextFont, new SolidBrush(this.InfoTextColor), widthPointF, unitFormat);
                 }
 
                 if (this.YUnit != String.Empty && !String.IsNullOrEmpty(this.YUnit) && this.YUnit.Trim() != "")
                 {
-                    StringFormat dateStringFormat = new StringFormat();
-                    less0.X = less0.X - fontSize / 2;
-                    dateStringFormat.LineAlignment = StringAlignment.Near;
-                    dateStringFormat.Alignment = StringAlignment.Far;
-                    g.DrawString(this.YUnit, this.InfoTextFont, new SolidBrush(this.InfoTextColor), less0, dateStringFormat);
+                    StringFormat unitFormat = new StringFormat();
+                    heightPointF.X = heightPointF.X - fontSize / 2;
+                    unitFormat.LineAlignment = StringAlignment.Near;
+                    unitFormat.Alignment = StringAlignment.Far;
+                    g.DrawString(this.YUnit, this.InfoTextFont, new SolidBrush(this.InfoTextColor), heightPointF, unitFormat);
                 }
 
                 if (this.IsCutlineShow)
@@ -1111,10 +1109,9 @@ namespace ElroMex
         {
             if (!string.IsNullOrEmpty(this.TemplateName) && TemplateLineCharts.ContainsKey(this.TemplateName))
             {
-                LineCharts model = this;
-                Type type = model.GetType();
-                LineCharts test = TemplateLineCharts[this.TemplateName];
-                Type type2 = test.GetType();
+                Type type = this.GetType();
+                LineCharts template = TemplateLineCharts[this.TemplateName];
+                Type type2 = template.GetType();
 
                 System.Reflection.PropertyInfo[] pros = type.GetProperties();
                 for (int i = 0; i < pros.Length; i++)
@@ -1125,8 +1122,8 @@ namespace ElroMex
                         //只复制图表自己的属性, 不带走父控件、位置、名称和 Control 的尺寸
                         if (p.Name != "DataSource" && p.Name != "ID" && typeof(ChartsBase).IsAssignableFrom(p.DeclaringType))
                         {
-                            object va = type2.GetProperty(p.Name).GetValue(test, null);
-                            p.SetValue(model, va, null);
+                            object va = type2.GetProperty(p.Name).GetValue(template, null);
+                            p.SetValue(this, va, null);
                         }
                     }
                 }
