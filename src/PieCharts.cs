@@ -427,10 +427,10 @@ namespace ElroMex
             double sum = Chartslists.GetSum();
 
             double d = 360.00 / sum;
-            double p2 = 100.00 / sum;
+            double percent = 100.00 / sum;
         
 
-            double temp = 0.00;
+            double startAngle = 0.00;
             int i = 0;
 
             Color col = new Color();
@@ -439,28 +439,27 @@ namespace ElroMex
             Point cp = new Point(LeftWidth + Diameter / 2, TopHeight + Diameter / 2);
             SolidBrush sb = new SolidBrush(Color.White);
             p.Color = Color.Black;
-            bool Cutline_pen1 = this.GetPenStyle(p, this.ChartsBorderStyle);
+            bool SetChartsBorder = this.GetPenStyle(p, this.ChartsBorderStyle);
 
             Rectangle rec2 = new Rectangle();
-            Pen p2_;
-            p2_ = new Pen(Color.Black);
-            bool Cutline_pen11 = this.GetPenStyle(p2_, this.CutlineBorder);
-            p2_.Color = this.CutlineBorderColor;
+            Pen cutlinePen = new Pen(Color.Black);
+            bool SetCutlineBorder = this.GetPenStyle(cutlinePen, this.CutlineBorder);
+            cutlinePen.Color = this.CutlineBorderColor;
 
             int X = 0, Y = 0, W = 0, H = 0;
-            bool LV = true;
+            bool isLevel = true;
 
             if (IsCutlineShow)
             {
                 if (CutlineValign == LabelValign.Right)
                 {
-                    LV = true;
+                    isLevel = true;
                     X = LeftWidth + Diameter + MiddleWidth + CutlineLeft;
                     Y = TopHeight + CutlineTop;
                 }
                 else
                 {
-                    LV = false;
+                    isLevel = false;
                     X = CutlineLeft;
                     Y = TopHeight + Diameter + CutlineTop;
                 }
@@ -474,45 +473,45 @@ namespace ElroMex
                 col = ListColors[j];
                 sb.Color = col;
 
-                g.FillPie(sb, rec, (float)(temp - 90), (float)(cv.Value * d));
-                if (Cutline_pen1)
+                g.FillPie(sb, rec, (float)(startAngle - 90), (float)(cv.Value * d));
+                if (SetChartsBorder)
                 {
                     p.Color = ChartsBorderColor;
-                    g.DrawPie(p, rec, (float)(temp - 90), (float)(cv.Value * d));
+                    g.DrawPie(p, rec, (float)(startAngle - 90), (float)(cv.Value * d));
                 }
-                string inString = GetStringInfo(cv.Column.Title, Math.Round(cv.Value,2).ToString(), Math.Round(cv.Value * p2,2).ToString() + "%", InTextStyle);
-                string outString = GetStringInfo(cv.Column.Title, Math.Round(cv.Value, 2).ToString(), Math.Round(cv.Value * p2, 2).ToString() + "%", OutTextStyle);
+                string inString = GetStringInfo(cv.Column.Title, Math.Round(cv.Value,2).ToString(), Math.Round(cv.Value * percent,2).ToString() + "%", InTextStyle);
+                string outString = GetStringInfo(cv.Column.Title, Math.Round(cv.Value, 2).ToString(), Math.Round(cv.Value * percent, 2).ToString() + "%", OutTextStyle);
                 if (!string.IsNullOrEmpty(inString) && inString.Trim() != "")
                 {
-                    double angle1 = temp + cv.Value / 2 * d;
+                    double angle1 = startAngle + cv.Value / 2 * d;
                     double radius1 = Diameter / 5;
-                    PointF pf1 = TextRead(sf, angle1, radius1, cp);
+                    PointF pf1 = GetTextPosition(sf, angle1, radius1, cp);
                     g.DrawString(inString, InTextFont, new SolidBrush(InTextColor), pf1, sf);
                 }
 
                 if (!string.IsNullOrEmpty(outString) && outString.Trim() != "")
                 {
-                    double angle1 = temp + cv.Value / 2 * d;
+                    double angle1 = startAngle + cv.Value / 2 * d;
                     double radius1 = Diameter / 2;
-                    PointF pf1 = TextRead(sf, angle1, radius1, cp);
+                    PointF pf1 = GetTextPosition(sf, angle1, radius1, cp);
                     g.DrawString(outString, OutTextFont, new SolidBrush(OutTextColor1), pf1, sf);
                 }
 
                 if (IsCutlineShow)
                 {
-                    if (LV)
+                    if (isLevel)
                     {
-                        int Ytest = i * (CutlineHeight + CutlineGap) + CutlineTop + Y;
+                        int cutlineY = i * (CutlineHeight + CutlineGap) + CutlineTop + Y;
 
-                        rec2 = new Rectangle(X, Ytest, CutlineWidth, CutlineHeight);
+                        rec2 = new Rectangle(X, cutlineY, CutlineWidth, CutlineHeight);
                         g.FillRectangle(sb, rec2);
-                        if (Cutline_pen11)
+                        if (SetCutlineBorder)
                         {
-                            g.DrawRectangle(p2_, rec2);
+                            g.DrawRectangle(cutlinePen, rec2);
                         }
                         W = CutlineWidth;
-                        H = Ytest - Y + CutlineHeight + 15;
-                        string infotext = GetStringInfo(cv.Column.Title, Math.Round(cv.Value, 2).ToString(), Math.Round(cv.Value * p2, 2).ToString() + "%", CutlineTextStyle);
+                        H = cutlineY - Y + CutlineHeight + 15;
+                        string infotext = GetStringInfo(cv.Column.Title, Math.Round(cv.Value, 2).ToString(), Math.Round(cv.Value * percent, 2).ToString() + "%", CutlineTextStyle);
                         if (!string.IsNullOrEmpty(infotext) && infotext.Trim() != "")
                         {
                             int w2 = GetCharacterWidth(infotext, CutlineInfoTextFont.Size) + CutlineRight + CutlineWidth;
@@ -520,24 +519,24 @@ namespace ElroMex
                             {
                                 W = w2 + 15;
                             }
-                            g.DrawString(infotext, CutlineInfoTextFont, new SolidBrush(CutlineInfoTextColor), X + CutlineRight + CutlineWidth, Ytest);
+                            g.DrawString(infotext, CutlineInfoTextFont, new SolidBrush(CutlineInfoTextColor), X + CutlineRight + CutlineWidth, cutlineY);
                         }
                     }
                     else
                     {
 
-                        int Xtest = W_ + X;
-                        rec2 = new Rectangle(Xtest, Y, CutlineWidth, CutlineHeight);
+                        int cutlineX = W_ + X;
+                        rec2 = new Rectangle(cutlineX, Y, CutlineWidth, CutlineHeight);
                         g.FillRectangle(sb, rec2);
-                        if (Cutline_pen11)
+                        if (SetCutlineBorder)
                         {
-                            g.DrawRectangle(p2_, rec2);
+                            g.DrawRectangle(cutlinePen, rec2);
                         }
 
-                        string infotext = GetStringInfo(cv.Column.Title, Math.Round(cv.Value, 2).ToString(), Math.Round(cv.Value * p2, 2).ToString() + "%", CutlineTextStyle);
+                        string infotext = GetStringInfo(cv.Column.Title, Math.Round(cv.Value, 2).ToString(), Math.Round(cv.Value * percent, 2).ToString() + "%", CutlineTextStyle);
                         if (!string.IsNullOrEmpty(infotext) && infotext.Trim() != "")
                         {
-                            g.DrawString(infotext, CutlineInfoTextFont, new SolidBrush(CutlineInfoTextColor), Xtest + CutlineRight + CutlineWidth, Y);
+                            g.DrawString(infotext, CutlineInfoTextFont, new SolidBrush(CutlineInfoTextColor), cutlineX + CutlineRight + CutlineWidth, Y);
                         }
                         W_ = W_ + GetCharacterWidth(infotext, (int)CutlineInfoTextFont.Size) + CutlineWidth + CutlineRight * 3;
                         W = W_ + 15;
@@ -545,7 +544,7 @@ namespace ElroMex
                     }
                 }
 
-                temp = temp + cv.Value * d;
+                startAngle = startAngle + cv.Value * d;
                 i++;
 
 
@@ -573,7 +572,7 @@ namespace ElroMex
          * 重置文本渲染位置
          * 输入：方向，半径，参考值
          * */
-        private PointF TextRead(StringFormat sf, double c, double r, PointF cp)
+        private PointF GetTextPosition(StringFormat sf, double c, double r, PointF cp)
         {
             double a = c * Math.PI / 180;
             double x = Math.Sin(a) * r;
@@ -610,8 +609,7 @@ namespace ElroMex
         {
             if (!string.IsNullOrEmpty(this.TemplateName) && TemplatePieCharts.ContainsKey(this.TemplateName))
             {
-                PieCharts pcemplate = (PieCharts)this;
-                Type type1 = pcemplate.GetType();
+                Type type1 = this.GetType();
                 PieCharts p_template = TemplatePieCharts[this.TemplateName];
                 Type type2 = p_template.GetType();
                 System.Reflection.PropertyInfo[] propertis = type1.GetProperties();
@@ -624,7 +622,7 @@ namespace ElroMex
                         if (pi.Name != "DataSource" && pi.Name != "ID" && typeof(ChartsBase).IsAssignableFrom(pi.DeclaringType))
                         {
                             object obj = type2.GetProperty(pi.Name).GetValue(p_template, null);
-                            pi.SetValue(pcemplate, obj, null);
+                            pi.SetValue(this, obj, null);
                         }
                     }
                 }
