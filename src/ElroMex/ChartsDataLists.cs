@@ -22,7 +22,7 @@ namespace ElroMex
             get
             {
                 AnewDataValue();
-                if (IsColumnsEqual(c) && IsRowsEqual(r))
+                if (HasColumn(c) && HasRow(r))
                 {
                     ChartsValue cv = GetChartsValueByColumnAndRow(r, c);
                     if (cv == null)
@@ -37,7 +37,7 @@ namespace ElroMex
             set
             {
                 this.AnewDataValue();
-                if (IsColumnsEqual(c) && IsRowsEqual(r))
+                if (HasColumn(c) && HasRow(r))
                 {
                     ChartsValue cv = GetChartsValueByColumnAndRow(r, c);
                     if (cv == null)
@@ -66,7 +66,7 @@ namespace ElroMex
             get
             {
                 AnewDataValue();
-                if (IsColumnsEqual(c) && IsRowsEqual(r))
+                if (HasColumn(c) && HasRow(r))
                 {
                     ChartsValue cv = GetChartsValueByColumnAndRow(r, c);
                     if (cv == null)
@@ -81,7 +81,7 @@ namespace ElroMex
             set
             {
                 this.AnewDataValue();
-                if (IsColumnsEqual(c) && IsRowsEqual(r))
+                if (HasColumn(c) && HasRow(r))
                 {
                     ChartsValue cv = GetChartsValueByColumnAndRow(c, r);
                     if (cv == null)
@@ -133,7 +133,7 @@ namespace ElroMex
 
         public bool Add(ChartsValue c)
         {
-            if (IsColumnsEqual(c.Column) && IsRowsEqual(c.Row))
+            if (HasColumn(c.Column) && HasRow(c.Row))
             {
                 ChartsValue cv = GetChartsValueByColumnAndRow(c.Column, c.Row);
                 if (cv == null)
@@ -156,9 +156,9 @@ namespace ElroMex
         {
             if (b)//自动添加列和行
             {
-                if (!IsColumnsEqual(c.Column))
+                if (!HasColumn(c.Column))
                     columns.Add(c.Column);
-                if (!IsRowsEqual(c.Row))
+                if (!HasRow(c.Row))
                     rows.Add(c.Row);
 
                 ChartsValue cv = GetChartsValueByColumnAndRow(c.Column, c.Row);
@@ -174,7 +174,7 @@ namespace ElroMex
             }
             else
             {
-                if (IsColumnsEqual(c.Column) && IsRowsEqual(c.Row))
+                if (HasColumn(c.Column) && HasRow(c.Row))
                 {
                     ChartsValue cv = GetChartsValueByColumnAndRow(c.Column, c.Row);
                     if (cv == null)
@@ -201,7 +201,7 @@ namespace ElroMex
         {
             foreach (ChartsValue v in c)
             {
-                if (IsColumnsEqual(v.Column) && IsRowsEqual(v.Row))
+                if (HasColumn(v.Column) && HasRow(v.Row))
                 {
                     ChartsValue cv = GetChartsValueByColumnAndRow(v.Column, v.Row);
                     if (cv == null)
@@ -222,13 +222,13 @@ namespace ElroMex
             {
                 foreach (ChartsValue v in c)
                 {
-                    if (!(IsColumnsEqual(v.Column) && IsRowsEqual(v.Row)))
+                    if (!(HasColumn(v.Column) && HasRow(v.Row)))
                         return false;
                 }
             }
             foreach (var v in c)
             {
-                if (IsColumnsEqual(v.Column) && IsRowsEqual(v.Row))
+                if (HasColumn(v.Column) && HasRow(v.Row))
                 {
                     ChartsValue cv = GetChartsValueByColumnAndRow(v.Column, v.Row);
                     if (cv == null)
@@ -246,7 +246,7 @@ namespace ElroMex
 
         public bool Add(ChartsRow r, ChartsColumn c, double o)
         {
-            if (IsColumnsEqual(c) && IsRowsEqual(r))
+            if (HasColumn(c) && HasRow(r))
             {
                 ChartsValue cv = GetChartsValueByColumnAndRow(c, r);
                 if (cv == null)
@@ -264,7 +264,7 @@ namespace ElroMex
 
         public bool Add(ChartsColumn c, ChartsRow r, double o)
         {
-            if (IsColumnsEqual(c) && IsRowsEqual(r))
+            if (HasColumn(c) && HasRow(r))
             {
                 ChartsValue cv = GetChartsValueByColumnAndRow(c, r);
                 if (cv == null)
@@ -349,7 +349,7 @@ namespace ElroMex
         /// <summary>
         /// 检测该列是否有重复的标题，主要是检测出除了第一个要保留的列外的其他列的标题的重复情况
         /// </summary>
-        private bool IsValueRepeat(List<ChartsColumn> c1, List<ChartsColumn> c2)
+        private bool IsValueUnique(List<ChartsColumn> c1, List<ChartsColumn> c2)
         {
             for (int i = 0; i < c2.Count; i++)
             {
@@ -380,7 +380,7 @@ namespace ElroMex
         /// <summary>
         /// 检测该行是否有重复的标题，主要是检测出除了第一个要保留的行外的其他行的标题的重复情况
         /// </summary>
-        private bool IsValueRepeat(List<ChartsRow> c1, List<ChartsRow> c2)
+        private bool IsValueUnique(List<ChartsRow> c1, List<ChartsRow> c2)
         {
             for (int i = 0; i < c2.Count; i++)
             {
@@ -412,7 +412,7 @@ namespace ElroMex
         /// <summary>
         /// 清除多于的数值队列和标题
         /// </summary>
-        private void RemoveHasValue(List<ChartsRow> c1)
+        private void RemoveRepeated(List<ChartsRow> c1)
         {
             for (int i = 0; i < c1.Count; i++)
             {
@@ -443,7 +443,7 @@ namespace ElroMex
         /// <summary>
         /// 清除多于的数值队列和标题
         /// </summary>
-        private void RemoveHasValue(List<ChartsColumn> c1)
+        private void RemoveRepeated(List<ChartsColumn> c1)
         {
             for (int i = 0; i < c1.Count; i++)
             {
@@ -514,12 +514,12 @@ namespace ElroMex
         {
             for (int i = 0; i < values.Count; i++)
             {
-                if (!IsColumnsEqual(values[i].Column))
+                if (!HasColumn(values[i].Column))
                 {
                     RemoveValueByColumn(values[i].Column);
                     i--;
                 }
-                else if (!IsRowsEqual(values[i].Row))
+                else if (!HasRow(values[i].Row))
                 {
                     RemoveValueByRow(values[i].Row);
                     i--;
@@ -530,13 +530,13 @@ namespace ElroMex
         public double GetAvg()
         {
             var sum = 0d;
-            double avg = values.Count;
+            double count = values.Count;
             foreach (ChartsValue c in values)
             {
                 sum += c.Value;
             }
-            if (sum != 0 && avg != 0)
-                return sum / avg;
+            if (sum != 0 && count != 0)
+                return sum / count;
             else
                 return 0;
         }
@@ -554,7 +554,7 @@ namespace ElroMex
         /// <summary>
         /// 检测指定横标是否存在
         /// </summary>
-        private bool IsColumnsEqual(ChartsColumn c)
+        private bool HasColumn(ChartsColumn c)
         {
             foreach (var v in Columns)
             {
@@ -569,7 +569,7 @@ namespace ElroMex
         /// <summary>
         /// 检测指定纵标是否存在
         /// </summary>
-        private bool IsRowsEqual(ChartsRow r)
+        private bool HasRow(ChartsRow r)
         {
             foreach (var v in Rows)
             {
@@ -584,7 +584,7 @@ namespace ElroMex
         /// <summary>
         /// 检测指定数值是否存在
         /// </summary>
-        private bool IsValuesEqual(ChartsValue v)
+        private bool HasValue(ChartsValue v)
         {
             foreach (var vs in this.Values)
             {
@@ -611,8 +611,7 @@ namespace ElroMex
         /// </summary>
         public ChartsDataLists AllSetValue(double v)
         {
-            ChartsDataLists cd = new ChartsDataLists();
-            cd = Clone();
+            ChartsDataLists cd = Clone();
             foreach (var v1 in cd.Values)
             {
                 v1.Value = v;
@@ -625,8 +624,7 @@ namespace ElroMex
         /// </summary>
         public ChartsDataLists AllSetValuePercent(double p)
         {
-            ChartsDataLists cd = new ChartsDataLists();
-            cd = Clone();
+            ChartsDataLists cd = Clone();
             foreach (var v1 in cd.Values)
             {
                 if (p > 0)
@@ -651,12 +649,12 @@ namespace ElroMex
         {
             get
             {
-                RemoveHasValue(columns);
+                RemoveRepeated(columns);
                 return columns;
             }
             set
             {
-                if (IsValueRepeat(columns, value))
+                if (IsValueUnique(columns, value))
                 {
                     columns.AddRange(value);
                 }
@@ -667,12 +665,12 @@ namespace ElroMex
         {
             get
             {
-                RemoveHasValue(rows);
+                RemoveRepeated(rows);
                 return rows;
             }         
             set
             {
-                if (IsValueRepeat(rows, value))
+                if (IsValueUnique(rows, value))
                 {
                     rows.AddRange(value);
                 }

@@ -14,9 +14,6 @@ namespace ElroMex
 
         public ChartsValue(ChartsRow r, ChartsColumn c, double o)
         {
-            this.row = new ChartsRow();
-            this.column = new ChartsColumn();
-
             this.row = r;
             this.column = c;
             this.value = o;
@@ -24,9 +21,6 @@ namespace ElroMex
 
         public ChartsValue(ChartsColumn c, ChartsRow r,  double o)
         {
-            this.row = new ChartsRow();
-            this.column = new ChartsColumn();
-
             this.row = r;
             this.column = c;
             this.value = o;
@@ -35,7 +29,7 @@ namespace ElroMex
         /// <summary>
         /// 探查cv是否存在
         /// </summary>
-        private static bool objnull(ChartsValue c)
+        private static bool IsNotNull(ChartsValue c)
         {
             try
             {
@@ -56,11 +50,11 @@ namespace ElroMex
         /// </summary>
         public static bool operator ==(ChartsValue a, ChartsValue b)
         {
-            if (objnull(a) && objnull(b) && a.Value == b.Value && a.Row == b.Row && a.Column == b.Column)
+            if (IsNotNull(a) && IsNotNull(b) && a.Value == b.Value && a.Row == b.Row && a.Column == b.Column)
             {
                 return true;
             }
-            if (!objnull(a) && !objnull(b))
+            if (!IsNotNull(a) && !IsNotNull(b))
             {
                 return true;
             }
@@ -72,11 +66,11 @@ namespace ElroMex
         /// </summary>
         public static bool operator !=(ChartsValue a, ChartsValue b)
         {
-            if (objnull(a) && objnull(b) && a.Value == b.Value && a.Row == b.Row && a.Column == b.Column)
+            if (IsNotNull(a) && IsNotNull(b) && a.Value == b.Value && a.Row == b.Row && a.Column == b.Column)
             {
                 return false;
             }
-            if (!objnull(a) && !objnull(b))
+            if (!IsNotNull(a) && !IsNotNull(b))
             {
                 return false;
             }
