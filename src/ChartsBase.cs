@@ -1333,7 +1333,7 @@ namespace ElroMex
         }
 
         #region SetData
-        bool GetAttribute(PropertyInfo[] tab, string s)
+        bool HasProperty(PropertyInfo[] tab, string s)
         {
             foreach (PropertyInfo t in tab)
             {
@@ -1397,15 +1397,15 @@ namespace ElroMex
                         {
                             //valuetext 使用
                             Type t = ob.GetType();
-                            if (GetAttribute(t.GetProperties(), ValuesText))
+                            if (HasProperty(t.GetProperties(), ValuesText))
                             {
                                 ChartsColumn c = new ChartsColumn("column" + i.ToString());
                                 ChartsRow r = new ChartsRow("row");
-                                if (!string.IsNullOrEmpty(RowsText) && GetAttribute(t.GetProperties(), RowsText))
+                                if (!string.IsNullOrEmpty(RowsText) && HasProperty(t.GetProperties(), RowsText))
                                 {
                                     r = new ChartsRow(t.GetProperty(RowsText).GetValue(ob, null).ToString());
                                 }
-                                if (!string.IsNullOrEmpty(ColumnsText) && GetAttribute(t.GetProperties(), ColumnsText))
+                                if (!string.IsNullOrEmpty(ColumnsText) && HasProperty(t.GetProperties(), ColumnsText))
                                 {
                                     c = new ChartsColumn(t.GetProperty(ColumnsText).GetValue(ob, null).ToString());
                                 }
