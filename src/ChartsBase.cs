@@ -1403,14 +1403,14 @@ namespace ElroMex
                                 ChartsRow r = new ChartsRow("row");
                                 if (!string.IsNullOrEmpty(RowsText) && HasProperty(t.GetProperties(), RowsText))
                                 {
-                                    r = new ChartsRow(t.GetProperty(RowsText).GetValue(ob, null).ToString());
+                                    r = new ChartsRow(Convert.ToString(t.GetProperty(RowsText).GetValue(ob, null)));
                                 }
                                 if (!string.IsNullOrEmpty(ColumnsText) && HasProperty(t.GetProperties(), ColumnsText))
                                 {
-                                    c = new ChartsColumn(t.GetProperty(ColumnsText).GetValue(ob, null).ToString());
+                                    c = new ChartsColumn(Convert.ToString(t.GetProperty(ColumnsText).GetValue(ob, null)));
                                 }
                                 double vv = 0;
-                                double.TryParse(t.GetProperty(ValuesText).GetValue(ob, null).ToString(), out vv);
+                                double.TryParse(Convert.ToString(t.GetProperty(ValuesText).GetValue(ob, null)), out vv);
                                 ChartsValue cv = new ChartsValue(c, r, vv);
                                 cdlists.Add(cv, true);
                             }
@@ -1437,12 +1437,12 @@ namespace ElroMex
                         if (rl.Count >= 1)
                         {
                             //[0]为column,[1]为row
-                            c = new ChartsColumn(rl[0].ToString());
+                            c = new ChartsColumn(Convert.ToString(rl[0]));
                         }
                         if (rl.Count >= 2)
                         {
                             //[0]为column,[1]为row
-                            r = new ChartsRow(rl[1].ToString());
+                            r = new ChartsRow(Convert.ToString(rl[1]));
                         }
                     }
                     else
@@ -1450,7 +1450,7 @@ namespace ElroMex
                         c = new ChartsColumn(de.Key.ToString());
                     }
                     double d1 = 0;
-                    double.TryParse(de.Value.ToString(), out d1);
+                    double.TryParse(Convert.ToString(de.Value), out d1);
                     ChartsValue v1 = new ChartsValue(c, r, d1);
                     cdlists.Add(v1, true);
                     i++;

@@ -65,6 +65,8 @@ namespace ElroMex.Tests
             Assert.Equal("一月 二月 | 北 南 | 5 7 6", Dump(named, source));
             Assert.Equal("column0 column1 column2 | row | 5 6 7", Dump(new Probe { ValuesText = "Amount" }, source));
             Assert.Equal(" |  | ", Dump(new Probe(), source));
+            // 属性值为 null: 标题为空, 数值为 0
+            Assert.Equal(" |  | 0", Dump(new Probe { ValuesText = "Region", ColumnsText = "Month", RowsText = "Region" }, new List<Sale> { new Sale() }));
         }
 
         [Fact]
@@ -75,6 +77,8 @@ namespace ElroMex.Tests
             var d = new Probe { DataSource = keyed }.Data;
             Assert.Equal(2, d[new ChartsColumn("c0"), new ChartsRow("r1")]);
             Assert.Equal(1, d[new ChartsRow("r0"), new ChartsColumn("c0")]);
+            Assert.Equal("a | row | 0", Dump(new Probe(), new Dictionary<string, object> { { "a", null } }));
+            Assert.Equal("c0 |  | 1", Dump(new Probe(), new Hashtable { { new object[] { "c0", null }, 1 } }));
         }
 
         [Fact]
