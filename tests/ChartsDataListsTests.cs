@@ -116,6 +116,18 @@ namespace ElroMex.Tests
         }
 
         [Fact]
+        public void ATitleAddedTwiceToTheListsIsKeptOnceWithItsValues()
+        {
+            var d = TwoColumnsThreeRows();
+            d.Rows.Add(d.Rows[0]);
+            d.Columns.Add(new ChartsColumn("c1"));
+            Assert.Equal(3, d.Rows.Count);
+            Assert.Equal(2, d.Columns.Count);
+            Assert.Equal(6, d.ValuesCount);
+            Assert.Equal(10, d[new ChartsColumn("c1"), new ChartsRow("r0")]);
+        }
+
+        [Fact]
         public void RemovingAColumnDropsAllItsValuesTheFirstOneToo()
         {
             // 按行加入, 第一个数值就在被删的列里

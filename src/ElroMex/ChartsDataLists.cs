@@ -410,7 +410,7 @@ namespace ElroMex
         }
 
         /// <summary>
-        /// 清除多于的数值队列和标题
+        /// 清除多于的标题(数值按标题对应, 留给保留的那个)
         /// </summary>
         private void RemoveRepeated(List<ChartsRow> c1)
         {
@@ -424,13 +424,11 @@ namespace ElroMex
                         {
                             if (i > j)
                             {
-                                RemoveValueByRow(c1[i]);
                                 c1.RemoveAt(i);
                                 i--;
                             }
                             else
                             {
-                                RemoveValueByRow(c1[j]);
                                 c1.RemoveAt(j);
                                 j--;
                             }
@@ -441,7 +439,7 @@ namespace ElroMex
         }
 
         /// <summary>
-        /// 清除多于的数值队列和标题
+        /// 清除多于的标题(数值按标题对应, 留给保留的那个)
         /// </summary>
         private void RemoveRepeated(List<ChartsColumn> c1)
         {
@@ -455,13 +453,11 @@ namespace ElroMex
                         {
                             if (i > j)
                             {
-                                RemoveValueByColumn(c1[i]);
                                 c1.RemoveAt(i);
                                 i--;
                             }
                             else
                             {
-                                RemoveValueByColumn(c1[j]);
                                 c1.RemoveAt(j);
                                 j--;
                             }
