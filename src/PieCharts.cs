@@ -426,8 +426,8 @@ namespace ElroMex
             }
             double sum = Chartslists.GetSum();
 
-            double d = 360.00 / sum;
-            double percent = 100.00 / sum;
+            double d = sum != 0 ? 360.00 / sum : 0;
+            double percent = sum != 0 ? 100.00 / sum : 0;
         
 
             double startAngle = 0.00;

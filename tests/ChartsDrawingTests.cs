@@ -40,6 +40,13 @@ namespace ElroMex.Tests
             AssertPiePixel(Color.Red, img, pie, 45);
             AssertPiePixel(Color.Green, img, pie, 135);
             AssertPiePixel(Color.Blue, img, pie, 300);
+
+            // 全为 0: 饼图区内不画扇形
+            pie.DataSource = new List<double> { 0, 0 };
+            img = pie.GetImage();
+            for (int x = pie.LeftWidth; x < pie.LeftWidth + pie.Diameter; x++)
+                for (int y = pie.TopHeight; y < pie.TopHeight + pie.Diameter; y++)
+                    Assert.NotEqual(Color.Red.ToArgb(), img.GetPixel(x, y).ToArgb());
         }
 
         [Fact]
