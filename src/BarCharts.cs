@@ -730,9 +730,6 @@ namespace ElroMex
                         {
                             //默认为水平排列
                             bool isLevel = true;
-                            //设置分割线对齐方式
-                            this.CutlineValign = LabelValign.Right;
-                            this.CutlineTop = 0;
 
                             //是否填显示示例图
                             if (this.IsCutlineShow)

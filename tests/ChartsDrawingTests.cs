@@ -81,6 +81,11 @@ namespace ElroMex.Tests
             line.ListColors = new List<Color>(Four);
             // 底部图例的结点: (CutlineLeft + CutlineWidth / 2, TopHeight + RHeight + CutlineTop + CutlineHeight + 字号 / 2)
             AssertPixel(Color.Red, line.GetImage(), 5 + 15, 50 + 220 + 5 + 10 + 4);
+
+            var bar = new BarCharts { CutlineValign = ChartsBase.LabelValign.Bottom, BottomHeight = 60 };
+            bar.ListColors = new List<Color>(Four);
+            // 条形图底部图例: (CutlineLeft, TopHeight + RHeight + CutlineTop)
+            AssertPixel(Color.Red, bar.GetImage(), 5 + 15, 50 + 220 + 5 + 5);
         }
 
         // 条形图: 第 k 根条的左边 = LeftWidth + XInitGap + k * XGroupLength + ScaleLenght (组之间再隔一格),
