@@ -72,7 +72,7 @@ namespace ElroMex
         [Browsable(true)]
         public int Diameter
         {
-            get { return diameter <= 5000 && diameter >= 5 ? diameter : 5; }
+            get { return diameter <= 5000 && diameter >= 5 ? diameter : 200; }
             set { diameter = value; }
         }
 

@@ -89,6 +89,9 @@ namespace ElroMex.Tests
             var pie = new PieCharts { Height = 300 };
             Assert.Equal(300 - 70 - 1, pie.Diameter);
             Assert.Equal(new Size(pie.Width + 1, pie.Height + 1), pie.Size);
+            // 超出 5..5000 的直径回到默认的 200
+            pie.Width = 6400;
+            Assert.Equal(200, pie.Diameter);
 
             var bar = new BarCharts { Width = 400, Height = 300 };
             Assert.Equal(400 - 170 - 1, bar.RWidth);
