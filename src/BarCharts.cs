@@ -345,7 +345,7 @@ namespace ElroMex
         {
             set
             {
-                this.RWidth = value - (this.LeftWidth + this.MiddleWidth + this.RightWidth) - 1;
+                this.RWidth = value - (this.LeftWidth + this.MiddleWidth + this.RightWidth);
                 this.SetSize();
             }
             get { return (this.RWidth + this.LeftWidth + this.MiddleWidth + this.RightWidth); }
@@ -356,7 +356,7 @@ namespace ElroMex
         {
             set
             {
-                this.RHeight = value - (TopHeight + BottomHeight) - 1;
+                this.RHeight = value - (TopHeight + BottomHeight);
                 SetSize();
             }
             get { return (this.RHeight + this.TopHeight + this.BottomHeight); }

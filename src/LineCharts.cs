@@ -622,7 +622,7 @@ namespace ElroMex
         public int Width
         {
             get { return RWidth + LeftWidth + MiddleWidth + RightWidth; }
-            set { this.RWidth = value- (LeftWidth + MiddleWidth + RightWidth)-1; SetSize(); }
+            set { this.RWidth = value- (LeftWidth + MiddleWidth + RightWidth); SetSize(); }
         }
 
         [Description("获取实际高度")]
@@ -632,7 +632,7 @@ namespace ElroMex
         public int Height
         {
             get { return RHeight + TopHeight + BottomHeight; }
-            set { this.RHeight = value - (TopHeight + BottomHeight)-1; SetSize(); }
+            set { this.RHeight = value - (TopHeight + BottomHeight); SetSize(); }
         }
 
         protected void SetSize()

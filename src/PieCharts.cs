@@ -344,7 +344,7 @@ namespace ElroMex
             }
             set
             {
-                Diameter = (value - (LeftWidth + MiddleWidth + RightWidth)) - 1;
+                Diameter = (value - (LeftWidth + MiddleWidth + RightWidth)) + 1;
                 if (Height != Diameter + TopHeight + BottomHeight - 1)
                 {
                     Height = Diameter + TopHeight + BottomHeight;
@@ -370,7 +370,7 @@ namespace ElroMex
             }
             set
             {
-                Diameter = (value - (TopHeight + BottomHeight)) - 1;
+                Diameter = (value - (TopHeight + BottomHeight)) + 1;
 
                 if (Width != Diameter + LeftWidth + MiddleWidth + RightWidth - 1)
                 {

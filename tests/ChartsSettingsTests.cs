@@ -86,21 +86,25 @@ namespace ElroMex.Tests
         [Fact]
         public void WidthAndHeightSetTheDrawingAreaAndTheControlSize()
         {
+            // 设置的宽高读回不变, 控件比它大 1
             var pie = new PieCharts { Height = 300 };
-            Assert.Equal(300 - 70 - 1, pie.Diameter);
-            Assert.Equal(new Size(pie.Width + 1, pie.Height + 1), pie.Size);
+            Assert.Equal(300, pie.Height);
+            Assert.Equal(300 - 70 + 1, pie.Diameter);
+            Assert.Equal(new Size(pie.Width + 1, 301), pie.Size);
+            pie.Width = 400;
+            Assert.Equal(400, pie.Width);
             // 超出 5..5000 的直径回到默认的 200
             pie.Width = 6400;
             Assert.Equal(200, pie.Diameter);
 
             var bar = new BarCharts { Width = 400, Height = 300 };
-            Assert.Equal(400 - 170 - 1, bar.RWidth);
-            Assert.Equal(300 - 70 - 1, bar.RHeight);
-            Assert.Equal(new Size(400, 300), bar.Size);
+            Assert.Equal(400 - 170, bar.RWidth);
+            Assert.Equal(300 - 70, bar.RHeight);
+            Assert.Equal(new Size(401, 301), bar.Size);
 
             var line = new LineCharts { Width = 500 };
-            Assert.Equal(500 - 170 - 1, line.RWidth);
-            Assert.Equal(new Size(500, 220 + 70 + 1), line.Size);
+            Assert.Equal(500, line.Width);
+            Assert.Equal(new Size(501, 220 + 70 + 1), line.Size);
         }
 
         [Fact]
