@@ -704,7 +704,8 @@ namespace ElroMex
                             g.DrawLine(lapen, xInit_Point_Width, zeroPointF.Y, xInit_Point_Width, heightPointF.Y);
                         }
                         //绘制刻度
-                        g.DrawLine(new Pen(Color.Black), xInit_Point_Width, zeroPointF.Y, xInit_Point_Width, zeroPointF.Y - 5.0f);
+                        if (this.IsScale)
+                            g.DrawLine(new Pen(Color.Black), xInit_Point_Width, zeroPointF.Y, xInit_Point_Width, zeroPointF.Y - 5.0f);
 
                         //计算条形图位置和高度
                         yInit_Height = (int)(this.TopHeight + this.RHeight - (this.YGroupLength * data / (this.YGroupValue / this.YGroupLength)) / this.YGroupLength - this.YInitGap);

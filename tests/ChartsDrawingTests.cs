@@ -105,6 +105,11 @@ namespace ElroMex.Tests
             // 第二组的第一根 (c1, r0 = 56), 与组内第一根同色
             top = 50 + 220 - 84 - 5;
             AssertPixel(Color.Red, img, 55 + 4 * 30 + 15, top + 2);
+
+            // 不显示刻度: 第一根条右边的 x 轴上没有刻度
+            bar.IsScale = false;
+            bar.XLineStyle = ChartsBase.LineStyle.None;
+            AssertPixel(Color.White, bar.GetImage(), 55 + 30, 50 + 220 - 3);
         }
 
         [Fact]
