@@ -762,7 +762,7 @@ namespace ElroMex
                                     if (cutLine)
                                         g.DrawRectangle(p_Cutline, rectangle);
 
-                                    w = this.CutlineWidth;
+                                    w = Math.Max(w, this.CutlineWidth);
                                     h = heightPos - ty + this.CutlineHeight + 15;
 
                                     int max1 = this.GetCharacterWidth(title, this.CutlineInfoTextFont.Size) + this.CutlineRight + this.CutlineWidth;

@@ -975,6 +975,7 @@ namespace ElroMex
                             }
                             brush.Color = this.CutlineInfoTextColor;
                             String str = tempChartsLists.Columns[i].Title;
+                            int lastLine = maxLine;
                             maxLine = this.CutlineWidth;
                             maxTop += this.CutlineHeight + 5;
                             int x = this.GetCharacterWidth(str, this.CutlineInfoTextFont.Size) + this.CutlineRight + this.CutlineWidth;
@@ -1027,6 +1028,7 @@ namespace ElroMex
                                 }
 
                             }
+                            maxLine = Math.Max(maxLine, lastLine);
                         }
                         else
                         {

@@ -509,7 +509,7 @@ namespace ElroMex
                         {
                             g.DrawRectangle(cutlinePen, rec2);
                         }
-                        W = CutlineWidth;
+                        W = Math.Max(W, CutlineWidth);
                         H = cutlineY - Y + CutlineHeight + 15;
                         string infotext = GetStringInfo(cv.Column.Title, Math.Round(cv.Value, 2).ToString(), Math.Round(cv.Value * percent, 2).ToString() + "%", CutlineTextStyle);
                         if (!string.IsNullOrEmpty(infotext) && infotext.Trim() != "")

@@ -88,6 +88,37 @@ namespace ElroMex.Tests
             AssertPixel(Color.Red, bar.GetImage(), 5 + 15, 50 + 220 + 5 + 5);
         }
 
+        // 图例框跟着最长的标题, 不论它排在前面还是最后
+        [Fact]
+        public void LegendBoxFitsTheLongestTitleWhereverItStands()
+        {
+            foreach (var make in new Func<ChartsBase>[] { () => new PieCharts(), () => new BarCharts(), () => new LineCharts() })
+            {
+                var rights = new List<int>();
+                foreach (var titles in new[] { new[] { "aaaaaaaaaaaaaaaaaaaa", "b" }, new[] { "b", "aaaaaaaaaaaaaaaaaaaa" } })
+                {
+                    var chart = make();
+                    chart.RightWidth = 300;
+                    chart.ReinstallSize();
+                    chart.CutlineBorderOutColor = Color.Red;
+                    chart.ListColors = new List<Color> { Color.Green, Color.Blue };
+                    var d = new ChartsDataLists();
+                    foreach (var t in titles)
+                        d.Add(new ChartsValue(new ChartsColumn(t), new ChartsRow(t), 1), true);
+                    chart.DataSource = d;
+                    var img = chart.GetImage();
+                    int right = 0;
+                    for (int x = 0; x < img.Width; x++)
+                        for (int y = 0; y < 150; y++)
+                            if (img.GetPixel(x, y).ToArgb() == Color.Red.ToArgb())
+                                right = x;
+                    rights.Add(right);
+                }
+                Assert.True(rights[0] > 0);
+                Assert.Equal(rights[1], rights[0]);
+            }
+        }
+
         // 条形图: 第 k 根条的左边 = LeftWidth + XInitGap + k * XGroupLength + ScaleLenght (组之间再隔一格),
         // 顶部 = TopHeight + RHeight - 值 * YGroupLength / YGroupValue - YInitGap
         [Fact]
