@@ -394,7 +394,7 @@ namespace ElroMex
             CutlineOutBorder = LineStyle.SolidLine;
             chartslists = new ChartsDataLists();
             Title = "模拟初始化数据";
-            AppendInfo = DateTime.Now.ToString("yyyy年MM月dd日 hh:mm");
+            AppendInfo = DateTime.Now.ToString("yyyy年MM月dd日 HH:mm");
         }
         #endregion
 
