@@ -1494,6 +1494,7 @@ namespace ElroMex
             Graphics g = Graphics.FromImage(img);
             GetGraphics(g);
             img.Save(path, ImageFormat.Png);
+            img.Dispose();
         }
 
         /// <summary>
