@@ -762,7 +762,8 @@ namespace ElroMex
                                     if (cutLine)
                                         g.DrawRectangle(p_Cutline, rectangle);
 
-                                    w = Math.Max(w, this.CutlineWidth);
+                                    int lastW = w;
+                                    w = this.CutlineWidth;
                                     h = heightPos - ty + this.CutlineHeight + 15;
 
                                     int max1 = this.GetCharacterWidth(title, this.CutlineInfoTextFont.Size) + this.CutlineRight + this.CutlineWidth;
@@ -771,6 +772,7 @@ namespace ElroMex
 
                                     br_vTexter.Color = this.CutlineInfoTextColor;
                                     g.DrawString(title, this.CutlineInfoTextFont, br_vTexter, tx + this.CutlineRight + this.CutlineWidth, heightPos);
+                                    w = Math.Max(w, lastW);
                                 }
                                 else
                                 {

@@ -509,7 +509,8 @@ namespace ElroMex
                         {
                             g.DrawRectangle(cutlinePen, rec2);
                         }
-                        W = Math.Max(W, CutlineWidth);
+                        int lastW = W;
+                        W = CutlineWidth;
                         H = cutlineY - Y + CutlineHeight + 15;
                         string infotext = GetStringInfo(cv.Column.Title, Math.Round(cv.Value, 2).ToString(), Math.Round(cv.Value * percent, 2).ToString() + "%", CutlineTextStyle);
                         if (!string.IsNullOrEmpty(infotext) && infotext.Trim() != "")
@@ -521,6 +522,7 @@ namespace ElroMex
                             }
                             g.DrawString(infotext, CutlineInfoTextFont, new SolidBrush(CutlineInfoTextColor), X + CutlineRight + CutlineWidth, cutlineY);
                         }
+                        W = Math.Max(W, lastW);
                     }
                     else
                     {

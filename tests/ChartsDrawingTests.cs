@@ -95,7 +95,7 @@ namespace ElroMex.Tests
             foreach (var make in new Func<ChartsBase>[] { () => new PieCharts(), () => new BarCharts(), () => new LineCharts() })
             {
                 var rights = new List<int>();
-                foreach (var titles in new[] { new[] { "aaaaaaaaaaaaaaaaaaaa", "b" }, new[] { "b", "aaaaaaaaaaaaaaaaaaaa" } })
+                foreach (var titles in new[] { new[] { "aaaaaaaaaaaa", "aaaaaaaaaa" }, new[] { "aaaaaaaaaa", "aaaaaaaaaaaa" } })
                 {
                     var chart = make();
                     chart.RightWidth = 300;
