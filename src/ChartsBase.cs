@@ -1493,6 +1493,7 @@ namespace ElroMex
             Bitmap img = new Bitmap(this.Width, this.Height);
             Graphics g = Graphics.FromImage(img);
             GetGraphics(g);
+            g.Dispose();
             img.Save(path, ImageFormat.Png);
             img.Dispose();
         }
@@ -1506,6 +1507,7 @@ namespace ElroMex
             Bitmap img = new Bitmap(this.Width, this.Height);
             Graphics g = Graphics.FromImage(img);
             GetGraphics(g);
+            g.Dispose();
             return img;
         }
 
